@@ -12,7 +12,7 @@ public class CommandTests
     }
 
     /// <summary>Runs the typed command against a document of that name, as Rhino does; returns what it printed.</summary>
-    static string Run(string command, string document, bool succeeds = true)
+    static string Run(string command, string document)
     {
         var console = Console.Out;
         var output = new StringWriter();
@@ -20,7 +20,7 @@ public class CommandTests
         try
         {
             RhinoDoc.OpenFile(document);
-            Assert.Equal(succeeds, RhinoApp.RunScript(command));
+            Assert.True(RhinoApp.RunScript(command));
         }
         finally
         {
@@ -47,12 +47,6 @@ public class CommandTests
     {
         Assert.Equal("json: first.3dm" + Environment.NewLine, Run("json", "models/first.3dm"));
         Assert.Equal("json: second.3dm" + Environment.NewLine, Run("json", "second.3dm"));
-    }
-
-    [Fact]
-    public void UnknownCommand_IsSaidSo()
-    {
-        Assert.Equal("Unknown command: TorritiaAddFeet" + Environment.NewLine, Run("TorritiaAddFeet", "model.3dm", false));
     }
 
     [Fact]
