@@ -92,9 +92,8 @@ using System.Resources;
             // here.
             service.KeySize = 128;
             service.BlockSize = 128;
-            var guid = new Guid("00000000-0000-0000-0000-000000000000");
-            service.Key = guid.ToByteArray();
-            service.IV = guid.ToByteArray();
+            service.Key = Guid.Empty.ToByteArray();
+            service.IV = Guid.Empty.ToByteArray();
             // Mode, padding, key and IV must match the settings used to encrypt the resource, or
             // decryption fails or produces garbage.
             service.Mode = System.Security.Cryptography.CipherMode.CBC;
